@@ -110,7 +110,7 @@ public class FidgetPlayer : MonoBehaviour
                 if (!collision.gameObject.GetComponent<FidgetPlayer>().isAi&&Camera.main)
                 {
                     Camera.main.transform.parent = transform.parent.transform;
-                    GameManager.instance.ShowResult(currentSize);
+                    GameManager.instance.ShowResult(oppentSize);
                 }
                 GameManager.instance.LoadOnePlayer();
                 sizeTxt.text = "" + currentSize;

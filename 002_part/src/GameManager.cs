@@ -350,7 +350,7 @@ public class GameManager : MonoBehaviour {
             levelComObj.GetComponent<AudioSource>().enabled = true;
         }
         HideInGameContent();
-        StartCoroutine(ShowAd("levelcom", .45f, .65f));
+        StartCoroutine(ShowAd("levelCom", .45f, .65f));
         Invoke("SubmitScoreToLead", 0.25f);
         UnLockAch();
         ChangeCBannerPos("Com");

@@ -211,7 +211,7 @@ public class JAllCalls : MonoBehaviour
 	{
 		if(Menu.instance)
 		{
-			Menu.instance.OnCallBackSignWithGoogle();
+			Menu.instance.CallBackSignInGoogle();
 		}
 		if(SignInPage.instance)
 		{

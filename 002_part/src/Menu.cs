@@ -172,7 +172,7 @@ public class Menu : MonoBehaviour
 
     void TweenStore()
     {
-        StartCoroutine(ShowAd("storepage", 1.45f, 1.65f));
+        StartCoroutine(ShowAd("store", 1.45f, 1.65f));
         lastPage = currentPage;
         currentPage = "Store";
         StartCoroutine(AnimateWithDelay(backBtn, 0, 1));
@@ -188,7 +188,7 @@ public class Menu : MonoBehaviour
     }
     void TweenPlayerSelection()
     {
-        StartCoroutine(ShowAd("upgradepage", 1.45f, 1.65f));
+        StartCoroutine(ShowAd("upgrade", 1.45f, 1.65f));
         currentPage = "PlayerSelection";
         StartCoroutine(AnimateWithDelay(spinner_PS, 0f, 1));
         StartCoroutine(AnimateWithDelay(spinnerdot_PS, 0f, 1));
@@ -285,6 +285,12 @@ public class Menu : MonoBehaviour
     public void OnPlayWithFriend()
     {
         GameData.SetMode(2);
+        OnGo(currentSpinnerIndex);
+    }
+
+    public void OnPlayWithAI()
+    {
+        GameData.SetMode(3);
         OnGo(currentSpinnerIndex);
     }
 
