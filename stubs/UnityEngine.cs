@@ -433,14 +433,7 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + name + "' has no builder");
                 return;
             }
-            List<GameObject> gone = objects.Where(o => !Root(o).keep).ToList();
-            foreach (GameObject go in gone)
-                go.destroyed = true;
-            objects.RemoveAll(o => o.destroyed);
-            foreach (GameObject go in gone)
-                foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>())
-                    if (mb.awoken)
-                        Call(mb, "OnDestroy");
+            DestroyAll(objects.Where(o => !Root(o).keep).ToList());
             sceneName = name;
             loading = true;
             int first = objects.Count;
@@ -627,15 +620,20 @@ namespace UnityEngine
                 return;
             }
             GameObject go = (GameObject)obj;
-            List<GameObject> all = Hierarchy(go);
-            foreach (GameObject each in all)
-                each.destroyed = true;
+            DestroyAll(Hierarchy(go));
+            go.transform.parent = null;
+        }
+
+        // All go at once, then each awake behaviour gets OnDestroy.
+        static void DestroyAll(List<GameObject> gone)
+        {
+            foreach (GameObject go in gone)
+                go.destroyed = true;
             objects.RemoveAll(o => o.destroyed);
-            foreach (GameObject each in all)
-                foreach (MonoBehaviour mb in each.components.OfType<MonoBehaviour>())
+            foreach (GameObject go in gone)
+                foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>())
                     if (mb.awoken)
                         Call(mb, "OnDestroy");
-            go.transform.parent = null;
         }
 
         static List<GameObject> Hierarchy(GameObject go)
@@ -914,11 +912,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button)
         {
             return button == 0 && mouseDown;
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && mouseHeld;
         }
 
         public static bool GetMouseButtonUp(int button)

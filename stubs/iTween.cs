@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeInSine, easeOutSine, easeInBack, easeOutBack, easeInExpo, easeOutExpo }
+    public enum EaseType { easeInSine, easeInBack, easeInExpo }
 
     bool isMove;
     Hashtable args;

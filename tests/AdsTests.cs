@@ -13,7 +13,7 @@ public class AdsTests
 
     static string ServerAnswer(string text)
     {
-        string file = Path.Combine(Path.GetTempPath(), "fidget-answer-" + Guid.NewGuid() + ".xml");
+        string file = Path.Combine(Path.GetTempPath(), "fidget-server-answer.xml");
         File.WriteAllText(file, text);
         return new Uri(file).AbsoluteUri;
     }
