@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Force }
 
     public class Rigidbody2D : Component
     {
@@ -23,18 +23,12 @@ namespace UnityEngine
 
         public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
         {
-            if (mode == ForceMode2D.Impulse)
-                angularVelocity += torque / inertia * Mathf.Rad2Deg;
-            else
-                this.torque += torque;
+            this.torque += torque;
         }
 
         public void AddRelativeForce(Vector2 relativeForce, ForceMode2D mode = ForceMode2D.Force)
         {
-            if (mode == ForceMode2D.Impulse)
-                velocity += relativeForce / mass;
-            else
-                force += relativeForce;
+            force += relativeForce;
         }
 
         internal void Simulate(float dt)
