@@ -152,7 +152,7 @@ public static class Host
     // Plain objects of one name in a row show as one line with their count.
     static bool IsPlain(GameObject go)
     {
-        return go.transform.childCount == 0 && !go.GetComponent<Text>();
+        return go.transform.childCount == 0 && !go.GetComponent<Text>() && !go.GetComponent<Collider2D>();
     }
 
     static void Show()
@@ -172,6 +172,10 @@ public static class Host
             line += " [" + image.sprite.name + "]";
         if (image && image.fillAmount < 1)
             line += " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+        if (go.GetComponent<Collider2D>())
+            line += " at " + go.transform.position.x.ToString("0.0", CultureInfo.InvariantCulture)
+                + "," + go.transform.position.y.ToString("0.0", CultureInfo.InvariantCulture)
+                + " scale " + go.transform.localScale.x.ToString("0", CultureInfo.InvariantCulture);
         Console.WriteLine(line);
         GameObject[] children = Enumerable.Range(0, go.transform.childCount)
             .Select(i => go.transform.GetChild(i).gameObject).Where(IsShown).ToArray();

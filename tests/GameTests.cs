@@ -1,5 +1,7 @@
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +21,27 @@ public class GameTests
     static FidgetPlayer[] Spinners(bool ai)
     {
         return Object.FindObjectsOfType<FidgetPlayer>().Where(p => p.isAi == ai).ToArray();
+    }
+
+    // The arena as `show` lists it: each spinner and dot in the field with its position and scale;
+    // the player's spinner is the one whose name line reads "YOU".
+    static (string name, Vector3 at, int scale, bool you)[] Arena(Game game)
+    {
+        game.Do("show");
+        string[] lines = game.Log.Substring(game.Log.LastIndexOf("Scene: ")).Split('\n');
+        return lines.Select((line, i) => (match: Regex.Match(line, @"^  (\S+) at (\S+),(\S+) scale (\d+)"), i))
+            .Where(m => m.match.Success)
+            .Select(m => (m.match.Groups[1].Value,
+                new Vector3(float.Parse(m.match.Groups[2].Value, CultureInfo.InvariantCulture), float.Parse(m.match.Groups[3].Value, CultureInfo.InvariantCulture)),
+                int.Parse(m.match.Groups[4].Value), lines[m.i + 2].Contains("playerName: \"YOU\"")))
+            .ToArray();
+    }
+
+    // Steers the player towards a point for half a second, as `axis` would from the keyboard.
+    static void SteerTo(Game game, Vector3 from, Vector3 to)
+    {
+        Vector3 way = (to - from) * (1 / (to - from).magnitude);
+        game.Do("axis Horizontal " + way.x.ToString(CultureInfo.InvariantCulture), "axis Vertical " + way.y.ToString(CultureInfo.InvariantCulture), "wait 0.5");
     }
 
     [Fact]
@@ -182,7 +205,7 @@ public class GameTests
     }
 
     [Fact]
-    public void InTheArenaThePlayerMovesEatsDotsAndSmallerSpinnersAndIsEatenByBiggerOnes()
+    public void InTheArenaSpinnersMoveAndEatDotsThatComeBackAndSmallerSpinners()
     {
         using Game game = new Game();
         game.Play("OnPlayWithAI");
@@ -207,14 +230,30 @@ public class GameTests
         Assert.False(ai);
         Assert.Equal(3, player.currentSize);
         Assert.Equal(aiCount, Spinners(true).Length);
-        FidgetPlayer eater = Spinners(true).First();
-        eater.currentSize = 50;
-        eater.transform.position = player.transform.position;
-        game.Do("wait 0.1");
-        Assert.False(player);
+    }
+
+    [Fact]
+    public void TheArenaScreenShowsWhereEachSpinnerAndDotIsSoThePlayerCanSteerToThem()
+    {
+        using Game game = new Game();
+        game.Play("OnPlayWithAI");
+        var arena = Arena(game);
+        Assert.Equal(12, arena.Count(a => a.name.StartsWith("Spinner")));
+        Assert.Equal(GameObject.FindObjectsOfType<CircleCollider2D>().Count(c => c.tag == "dots"), arena.Count(a => a.name == "Dot"));
+        var you = arena.Single(a => a.you);
+        Vector3 dot = arena.Where(a => a.name == "Dot").OrderBy(a => (a.at - you.at).magnitude).First().at;
+        for (int i = 0; i < 60 && Spinners(false).Single().sizeTxt.text == "1"; i++, you = Arena(game).Single(a => a.you))
+            SteerTo(game, you.at, dot);
+        Assert.Equal("2", Spinners(false).Single().sizeTxt.text);
+        Assert.DoesNotContain(Arena(game), a => a.name == "Dot" && a.at.x == dot.x && a.at.y == dot.y);
+        for (int i = 0; i < 200 && !game.Shown("levelComObj"); i++)
+        {
+            arena = Arena(game);
+            you = arena.Single(a => a.you);
+            SteerTo(game, you.at, arena.Where(a => a.scale > you.scale + 1).OrderBy(a => (a.at - you.at).magnitude).First().at);
+        }
         Assert.True(game.Shown("levelComObj"));
-        Assert.Equal("3", game.Text("sizeText"));
-        Assert.Equal("3", game.Text("bestSizeText"));
+        Assert.Equal(game.Text("sizeText"), game.Text("bestSizeText"));
     }
 
     [Fact]
