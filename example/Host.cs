@@ -173,9 +173,8 @@ public static class Host
         if (image && image.fillAmount < 1)
             line += " fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
         if (go.GetComponent<Collider2D>())
-            line += " at " + go.transform.position.x.ToString("0.0", CultureInfo.InvariantCulture)
-                + "," + go.transform.position.y.ToString("0.0", CultureInfo.InvariantCulture)
-                + " scale " + go.transform.localScale.x.ToString("0", CultureInfo.InvariantCulture);
+            line += string.Format(CultureInfo.InvariantCulture, " at {0:0.0},{1:0.0} scale {2:0}",
+                go.transform.position.x, go.transform.position.y, go.transform.localScale.x);
         Console.WriteLine(line);
         GameObject[] children = Enumerable.Range(0, go.transform.childCount)
             .Select(i => go.transform.GetChild(i).gameObject).Where(IsShown).ToArray();

@@ -40,7 +40,8 @@ public class GameTests
     // Steers the player towards a point for half a second, as `axis` would from the keyboard.
     static void SteerTo(Game game, Vector3 from, Vector3 to)
     {
-        Vector3 way = (to - from) * (1 / (to - from).magnitude);
+        Vector3 way = to - from;
+        way = way * (1 / way.magnitude);
         game.Do("axis Horizontal " + way.x.ToString(CultureInfo.InvariantCulture), "axis Vertical " + way.y.ToString(CultureInfo.InvariantCulture), "wait 0.5");
     }
 
