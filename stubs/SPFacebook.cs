@@ -1,6 +1,7 @@
 // Stand-in for the SPFacebook plug-in (Facebook SDK wrapper) with FB_Result, FB_AppRequestResult,
 // FB_UserInfo and FB_ProfileImageSize. No Facebook server here: Init raises its event once only,
-// Login logs in at once, FeedShare prints the post; there are no friends to load or invite.
+// Login logs in at once, FeedShare prints the post; there are no friends to load or invite. A profile
+// image is blank, and there once LoadProfileImage loaded that size.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,13 +22,17 @@ public class FB_AppRequestResult
 
 public class FB_UserInfo
 {
+    Dictionary<FB_ProfileImageSize, Texture2D> images = new Dictionary<FB_ProfileImageSize, Texture2D>();
+
     public void LoadProfileImage(FB_ProfileImageSize size)
     {
+        images[size] = new Texture2D(1, 1) { name = "profile " + size };
     }
 
     public Texture2D GetProfileImage(FB_ProfileImageSize size)
     {
-        return new Texture2D(1, 1) { name = "profile " + size };
+        images.TryGetValue(size, out Texture2D image);
+        return image;
     }
 }
 

@@ -35,6 +35,8 @@ public class AdsTests
         Assert.DoesNotContain("Facebook post", game.Log);
         game.Do("Menu.OnShare", "Menu.Rate", "Menu.MoreGames");
         Assert.Contains("Facebook post: Fidget Spinner", game.Log);
+        game.Do("Ads.LoadUserData");
+        Assert.Equal("profile large", JFacebook.instance._UserProfileImage.name);
         Assert.Contains("Open URL: market://details?id=com.example.spinnerapp", game.Log);
         Assert.True(game.Shown("moregamePage"));
     }

@@ -90,18 +90,18 @@ public class GameTests
     {
         using Game game = new Game();
         game.Play("OnPlaySingle");
-        SwipeFiveTimes(game, 100);
+        SwipeFiveTimes(game, 600);
         game.Do("wait 40");
         int spins = int.Parse(game.Text("spinTxt"));
         game.Do("GameManager.OnCollectAndTryAgain", "wait 8");
-        Assert.Equal(500 + spins, GameData.GetCoins());
+        Assert.Equal(500 + spins, GameData.GetCoins()); // the reward shown, spins X1, though X rose on target
         Assert.Equal("InGame", Engine.sceneName);
         Assert.Equal("SWIPE :5", game.Text("swipe_LimitTxt"));
         SwipeFiveTimes(game, 100);
         game.Do("wait 40");
         int coins = GameData.GetCoins(), spins2 = int.Parse(game.Text("spinTxt"));
         game.Do("GameManager.OnHomeAtCom", "wait 4");
-        Assert.Equal(coins + spins2 + 1, GameData.GetCoins());
+        Assert.Equal(coins + spins2 * 2, GameData.GetCoins());
         Assert.Equal("Menu", Engine.sceneName);
     }
 
@@ -127,6 +127,8 @@ public class GameTests
         game.Do("GameManager.OnWatchAtUpgrade", "wait 1");
         Assert.Equal(400, GameData.GetCoins());
         Assert.True(game.Shown("_page_successfullyGetCoins"));
+        game.Do("GameManager.WatchToGetCoins", "GameManager.OnWatchToGetCoins", "wait 1");
+        Assert.Equal(800, GameData.GetCoins());
         game.Do("GameManager.ShowPausePage", "GameManager.OnRetryAtPause", "wait 6", "swipe 300", "wait 0.1");
         Assert.True(SpinSpeed(game) > speedBefore);
     }

@@ -135,6 +135,9 @@ public class MenuTests
         Assert.Equal(4000, GameData.GetCoins());
         game.Do("Menu.WatchVideo5Time", "wait 1");
         Assert.Equal(8000, GameData.GetCoins());
+        Assert.Equal(12, game.Log.Split("AppLovin: rewarded video shown").Length - 1);
+        game.Do("Menu.OnWatchToGetCoins", "wait 1");
+        Assert.Equal(9500, GameData.GetCoins());
     }
 
     [Fact]

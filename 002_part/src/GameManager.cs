@@ -61,6 +61,7 @@ public class GameManager : MonoBehaviour {
     public GameObject _page_insufficentCoins, _page_successfullyGetCoins, _pageSuccessfullyUpgraded;
 
     private bool isIncreaseBySize;
+    private int coinsEarned;
 
     /// <summary>
     /// To Load Spinners
@@ -330,7 +331,7 @@ public class GameManager : MonoBehaviour {
         isPageThere = true;
         int spinsSoFar = (int)currentSpin;
         rewardTxt_N.text = "" + spinsSoFar + "X" + GameData.GetXType();
-        int coinsEarned = spinsSoFar * GameData.GetXType();
+        coinsEarned = spinsSoFar * GameData.GetXType();
         spinTxt.text = "" + spinsSoFar;
         if (isTargetReached) {
             GameData.SetXType(GameData.GetXType() + 1);
@@ -384,7 +385,7 @@ public class GameManager : MonoBehaviour {
     /// <returns>The with move coins.</returns>
     IEnumerator AnimateWithMoveCoins() {
         yield return new WaitForSeconds(0f);
-        for (int i = 0; i < (int)currentSpin * GameData.GetXType(); i++) {
+        for (int i = 0; i < coinsEarned; i++) {
             GameObject coinsOBJ = Instantiate(coinsObjs);
             coinsOBJ.transform.parent = coinsObjs.transform.parent.transform;
             coinsOBJ.transform.localPosition = coinsObjs.transform.localPosition + new Vector3(Random.Range(10, -10), 0, 0);
@@ -425,7 +426,7 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void OnHomeAtCom() {
         if (GameData.GetMode() == 1) {
-            GameData.SetCoins(GameData.GetCoins() + (int)currentSpin + GameData.GetXType());
+            GameData.SetCoins(GameData.GetCoins() + coinsEarned);
             StartCoroutine(LoadMenu());
         } else {
             StartCoroutine(LoadMenu());
@@ -692,6 +693,7 @@ public class GameManager : MonoBehaviour {
                 GameData.SetCoins(GameData.GetCoins() + 100);
                 UpdateCurrency();
                 break;
+            case "Coins":
             case "AtUpgradeCoins":
                 GameData.SetCoins(GameData.GetCoins() + 200);
                 UpdateCurrency();
@@ -716,6 +718,7 @@ public class GameManager : MonoBehaviour {
     }
 
     public void OnWatchToGetCoins() {
+        rewardType = "Coins";
         if (JAllCalls.instance) {
             JAllCalls.instance.ShowRewardedVideo();
         }

@@ -168,8 +168,8 @@ public class JFacebook : MonoBehaviour
 		if (result.Error == null)
 		{
 			IsUserInfoLoaded = true;
-			// Preload square profile image
-			SPFacebook.Instance.userInfo.LoadProfileImage(FB_ProfileImageSize.square);
+			// Preload large profile image
+			SPFacebook.Instance.userInfo.LoadProfileImage(FB_ProfileImageSize.large);
 
 			Texture2D temp=	SPFacebook.Instance.userInfo.GetProfileImage(FB_ProfileImageSize.large);
 			ConvertTextureToSprite(temp, out _UserProfileImage);

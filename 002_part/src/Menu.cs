@@ -592,6 +592,7 @@ public class Menu : MonoBehaviour
     public void WatchVideo3Times()
     {
         rewardType = "Coins3Times";
+        watchCount = 0;
         if (JAllCalls.instance)
             JAllCalls.instance.ShowRewardedVideo();
     }
@@ -599,6 +600,7 @@ public class Menu : MonoBehaviour
     public void WatchVideo5Time()
     {
         rewardType = "Coins5Times";
+        watchCount = 0;
         if (JAllCalls.instance)
             JAllCalls.instance.ShowRewardedVideo();
     }
@@ -664,7 +666,7 @@ public class Menu : MonoBehaviour
                 }
             case "Coins5Times":
                 {
-                    if (watchCount >= 3)
+                    if (watchCount >= 5)
                     {
                         GameData.SetCoins(GameData.GetCoins() + 4000);
                         ShowPopUp(page_successfullyGetCoins);
@@ -760,6 +762,7 @@ public class Menu : MonoBehaviour
 
     public void OnWatchToGetCoins()
     {
+        rewardType = "Coins";
         if (JAllCalls.instance)
             JAllCalls.instance.ShowRewardedVideo();
     }
