@@ -4,6 +4,11 @@ using Xunit;
 
 public class MenuTests
 {
+    static int RewardedVideos(Game game)
+    {
+        return game.Log.Split("AppLovin: rewarded video shown").Length - 1;
+    }
+
     [Fact]
     public void MenuOpensWithItemsCoinsMusicAndTheAdvanceAd()
     {
@@ -130,12 +135,12 @@ public class MenuTests
         Assert.True(game.Shown("page_successfullyGetCoins"));
         game.Do("Menu.WatchVideo3Times", "wait 1");
         Assert.Equal(3500, GameData.GetCoins());
-        Assert.Equal(5, game.Log.Split("AppLovin: rewarded video shown").Length - 1);
+        Assert.Equal(5, RewardedVideos(game));
         game.Do("Menu.WatchVideoValid", "wait 1");
         Assert.Equal(4000, GameData.GetCoins());
         game.Do("Menu.WatchVideo5Time", "wait 1");
         Assert.Equal(8000, GameData.GetCoins());
-        Assert.Equal(12, game.Log.Split("AppLovin: rewarded video shown").Length - 1);
+        Assert.Equal(12, RewardedVideos(game));
         game.Do("Menu.OnWatchToGetCoins", "wait 1");
         Assert.Equal(9500, GameData.GetCoins());
     }
