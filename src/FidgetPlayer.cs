@@ -77,8 +77,6 @@ public class FidgetPlayer : MonoBehaviour
     }
     void DoAiStuff()
     {
-        var forward = this.forward;
-        var top = this.top;
         _rigid.AddRelativeForce(new Vector2(forward, top), ForceMode2D.Force);
     }
 
@@ -99,18 +97,18 @@ public class FidgetPlayer : MonoBehaviour
         Debug.Log(collision.transform.name);
         if (collision.transform.tag=="Spinners"&& collision.transform.GetComponent<FidgetPlayer>())
         {
-            var oppentSize = collision.transform.GetComponent<FidgetPlayer>().currentSize;
-            if (oppentSize<=currentSize)
+            var opponentSize = collision.transform.GetComponent<FidgetPlayer>().currentSize;
+            if (opponentSize<=currentSize)
             {
-                currentSize += oppentSize;
+                currentSize += opponentSize;
                 if (currentSize<=220)
                 {
-                    transform.localScale += new Vector3(oppentSize, oppentSize, oppentSize);
+                    transform.localScale += new Vector3(opponentSize, opponentSize, opponentSize);
                 }                
                 if (!collision.gameObject.GetComponent<FidgetPlayer>().isAi&&Camera.main)
                 {
                     Camera.main.transform.parent = transform.parent.transform;
-                    GameManager.instance.ShowResult(oppentSize);
+                    GameManager.instance.ShowResult(opponentSize);
                 }
                 GameManager.instance.LoadOnePlayer();
                 sizeTxt.text = "" + currentSize;
@@ -158,7 +156,7 @@ public class FidgetPlayer : MonoBehaviour
             case "Detection":
                 if (collision.GetComponent<FidgetPlayer>())
                 {
-                    if (false == IsIamBig(collision.GetComponent<FidgetPlayer>().currentSize))
+                    if (false == IsBiggerThan(collision.GetComponent<FidgetPlayer>().currentSize))
                     {
                         forward = forward * (-1);
                         top = top * (-1);
@@ -177,9 +175,9 @@ public class FidgetPlayer : MonoBehaviour
         
     }
 
-    bool IsIamBig(int oppentSize)
+    bool IsBiggerThan(int opponentSize)
     {
-        if (currentSize > oppentSize)
+        if (currentSize > opponentSize)
         {
             return true;
         }
