@@ -101,18 +101,18 @@ public class GameManager : MonoBehaviour {
     /// To Load A AI for Same Game
     /// </summary>
     public void LoadOnePlayer() {
-        int temp = Random.Range(1, spinners.Length - 1);
-        GameObject aiSpinner = Instantiate(spinners[temp]);
+        int spinnerNo = Random.Range(1, spinners.Length - 1);
+        GameObject aiSpinner = Instantiate(spinners[spinnerNo]);
         aiSpinner.GetComponent<FidgetPlayer>().isAi = true;
-        aiSpinner.transform.parent = spinners[temp].transform.parent.transform;
-        aiSpinner.transform.localScale = spinners[temp].transform.localScale;
+        aiSpinner.transform.parent = spinners[spinnerNo].transform.parent.transform;
+        aiSpinner.transform.localScale = spinners[spinnerNo].transform.localScale;
         aiSpinner.GetComponent<FidgetPlayer>().currentSize = 1;
         aiSpinner.transform.localPosition = spinners[1].transform.localPosition;
         aiSpinner.GetComponent<RectTransform>().anchoredPosition = new Vector2(Random.Range(-5300, 4200), Random.Range(-6300, 4200));
         aiSpinner.GetComponent<FidgetPlayer>().playerName.text = "" + GameData.names[Random.Range(0, GameData.names.Length)];
-        int tempScaleSiz = Random.Range(0, 50);
-        aiSpinner.transform.localScale = spinners[temp].transform.localScale + new Vector3(tempScaleSiz, tempScaleSiz, tempScaleSiz);
-        aiSpinner.GetComponent<FidgetPlayer>().currentSize = tempScaleSiz;
+        int randomSize = Random.Range(0, 50);
+        aiSpinner.transform.localScale = spinners[spinnerNo].transform.localScale + new Vector3(randomSize, randomSize, randomSize);
+        aiSpinner.GetComponent<FidgetPlayer>().currentSize = randomSize;
         aiSpinner.SetActive(true);
     }
 
@@ -122,17 +122,17 @@ public class GameManager : MonoBehaviour {
     private void LoadAI() {
         Debug.Log("Loading AI");
         for (int i = 0; i <= 10; i++) {
-            int temp = Random.Range(1, spinners.Length - 1);
-            GameObject aiSpinner = Instantiate(spinners[temp]);
+            int spinnerNo = Random.Range(1, spinners.Length - 1);
+            GameObject aiSpinner = Instantiate(spinners[spinnerNo]);
             aiSpinner.GetComponent<FidgetPlayer>().isAi = true;
-            aiSpinner.transform.parent = spinners[temp].transform.parent.transform;
-            aiSpinner.transform.localScale = spinners[temp].transform.localScale;
-            aiSpinner.transform.localPosition = spinners[temp].transform.localPosition;
+            aiSpinner.transform.parent = spinners[spinnerNo].transform.parent.transform;
+            aiSpinner.transform.localScale = spinners[spinnerNo].transform.localScale;
+            aiSpinner.transform.localPosition = spinners[spinnerNo].transform.localPosition;
             aiSpinner.GetComponent<RectTransform>().anchoredPosition = new Vector2(Random.Range(-5300, 4200), Random.Range(-6300, 4200));
             aiSpinner.GetComponent<FidgetPlayer>().playerName.text = "" + GameData.names[Random.Range(0, GameData.names.Length)];
-            int tempScaleSiz = Random.Range(0, 50);
-            aiSpinner.transform.localScale = spinners[temp].transform.localScale + new Vector3(tempScaleSiz, tempScaleSiz, tempScaleSiz);
-            aiSpinner.GetComponent<FidgetPlayer>().currentSize = tempScaleSiz;
+            int randomSize = Random.Range(0, 50);
+            aiSpinner.transform.localScale = spinners[spinnerNo].transform.localScale + new Vector3(randomSize, randomSize, randomSize);
+            aiSpinner.GetComponent<FidgetPlayer>().currentSize = randomSize;
             aiSpinner.SetActive(true);
         }
     }
@@ -215,13 +215,11 @@ public class GameManager : MonoBehaviour {
     }
     public void ApplySpeedVal() {
         int selected = GameData.GetSelectedSpinnerNo();
-        Rigidbody2D currentspinner = spinners[selected].GetComponentInChildren<Rigidbody2D>();
-        currentspinner.GetComponent<SpinnerHandler>().AddUpgradeSpeed();
+        spinners[selected].GetComponentInChildren<Rigidbody2D>().GetComponent<SpinnerHandler>().AddUpgradeSpeed();
     }
     public void ApplyGreaseVal() {
         int selected = GameData.GetSelectedSpinnerNo();
-        Rigidbody2D currentspinner = spinners[selected].GetComponentInChildren<Rigidbody2D>();
-        currentspinner.GetComponent<SpinnerHandler>().AddUpgradeGrease();
+        spinners[selected].GetComponentInChildren<Rigidbody2D>().GetComponent<SpinnerHandler>().AddUpgradeGrease();
     }
 
     /// <summary>
@@ -464,22 +462,22 @@ public class GameManager : MonoBehaviour {
     /// To Hide InGame Content
     /// </summary>
     public void HideInGameContent() {
-        foreach (GameObject tempOBJ in inGameContent) {
-            tempOBJ.SetActive(false);
+        foreach (GameObject contentObj in inGameContent) {
+            contentObj.SetActive(false);
         }
-        foreach (SpriteRenderer tempSpinSprite in spinner_allSprite) {
-            tempSpinSprite.enabled = false;
+        foreach (SpriteRenderer spinSprite in spinner_allSprite) {
+            spinSprite.enabled = false;
         }
     }
     /// <summary>
     /// To Show InGame Content
     /// </summary>
     public void ShowInGameContent() {
-        foreach (GameObject tempOBJ in inGameContent) {
-            tempOBJ.SetActive(true);
+        foreach (GameObject contentObj in inGameContent) {
+            contentObj.SetActive(true);
         }
-        foreach (SpriteRenderer tempSpinSprite in spinner_allSprite) {
-            tempSpinSprite.enabled = true;
+        foreach (SpriteRenderer spinSprite in spinner_allSprite) {
+            spinSprite.enabled = true;
         }
     }
     /// <summary>
@@ -512,8 +510,7 @@ public class GameManager : MonoBehaviour {
         StartCoroutine(AnimateLoadingText());
         yield return new WaitForSeconds(5f);
         HideBanner();
-        SceneManager.LoadScene(SceneManager.
-                GetActiveScene().name);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
     /// <summary>
     /// Load Menu
@@ -548,9 +545,9 @@ public class GameManager : MonoBehaviour {
     /// <param name="obj">Object.</param>
     public void EnableBy20Sec(GameObject obj) {
         obj.SetActive(false);
-        StartCoroutine(EnableKnow(obj));
+        StartCoroutine(EnableAfter20Sec(obj));
     }
-    IEnumerator EnableKnow(GameObject obj) {
+    IEnumerator EnableAfter20Sec(GameObject obj) {
         yield return new WaitForSeconds(20f);
         obj.SetActive(true);
     }
@@ -649,10 +646,10 @@ public class GameManager : MonoBehaviour {
     private void HideGPlus() {
     }
 
-    private IEnumerator ShowAd(string at, float xval, float yval) {
-        yield return new WaitForSeconds(Random.Range(xval, yval));
+    private IEnumerator ShowAd(string at, float minRange, float maxRange) {
+        yield return new WaitForSeconds(Random.Range(minRange, maxRange));
         if (JAllCalls.instance) {
-            JAllCalls.instance.ShowAdAt(at, xval, yval);
+            JAllCalls.instance.ShowAdAt(at, minRange, maxRange);
         }
     }
 
