@@ -354,14 +354,14 @@ public class Menu : MonoBehaviour
         StartCoroutine(AnimateLoadingText());
     }
 
-    IEnumerator LoadGame(string Scenename)
+    IEnumerator LoadGame(string sceneName)
     {
         ShowBanner();
         backBtn.SetActive(false);
         loadingObj.SetActive(true);
         yield return new WaitForSeconds(3);
         HideBanner();
-        SceneManager.LoadScene(Scenename);
+        SceneManager.LoadScene(sceneName);
     }
 
     public void YesExit()
@@ -575,9 +575,9 @@ public class Menu : MonoBehaviour
         countSBig++;
     }
 
-    IEnumerator ShowAd(string at, float xval, float yval)
+    IEnumerator ShowAd(string at, float minRange, float maxRange)
     {
-        yield return new WaitForSeconds(UnityEngine.Random.Range(xval, yval));
+        yield return new WaitForSeconds(UnityEngine.Random.Range(minRange, maxRange));
         if (FindObjectOfType<JAdController>())
             FindObjectOfType<JAdController>().ShowAd(at);
     }
