@@ -40,10 +40,10 @@ public class JFacebook : MonoBehaviour
 		}
 	}
 
-	bool IsAuntificated;
+	bool IsAuthenticated;
     public static JFacebook instance;
     bool IsUserInfoLoaded = false;
-    bool IsFrindsInfoLoaded = false;
+    bool IsFriendsInfoLoaded = false;
 	[HideInInspector]
 	public Image fbUserImage;
 	[HideInInspector]
@@ -139,7 +139,7 @@ public class JFacebook : MonoBehaviour
 	{
 	    if (SPFacebook.Instance.IsLoggedIn)
 		{
-			IsAuntificated = true;
+			IsAuthenticated = true;
 			if(JAllCalls.instance)
 			{
 				JAllCalls.instance.CallBackSignInFacebook();
@@ -171,8 +171,7 @@ public class JFacebook : MonoBehaviour
 			// Preload large profile image
 			SPFacebook.Instance.userInfo.LoadProfileImage(FB_ProfileImageSize.large);
 
-			Texture2D temp=	SPFacebook.Instance.userInfo.GetProfileImage(FB_ProfileImageSize.large);
-			ConvertTextureToSprite(temp, out _UserProfileImage);
+			ConvertTextureToSprite(SPFacebook.Instance.userInfo.GetProfileImage(FB_ProfileImageSize.large), out _UserProfileImage);
            
 		}
 		else
@@ -190,7 +189,7 @@ public class JFacebook : MonoBehaviour
 			{
 				friend.LoadProfileImage(FB_ProfileImageSize.square);
 			}
-			IsFrindsInfoLoaded = true;
+			IsFriendsInfoLoaded = true;
 		}
 		else
 		{
