@@ -34,8 +34,7 @@ public class JAdController : MonoBehaviour
 		{
 			try
 			{
-				string abc = www.text;
-				if(abc.Contains("ServerXML"))
+				if(www.text.Contains("ServerXML"))
 				{
 					XmlDocument doc = new XmlDocument();
 					doc.XmlResolver = null;
@@ -61,29 +60,29 @@ public class JAdController : MonoBehaviour
 	{
 		if(serverXml.adsController.showMoreGames==1)
 		{
-			StartCoroutine (LoadTexture(JMoreGamesManager.instance.featureGameIcon,imagePathUrl+string.Empty+
-				serverXml.featureGameData.appId+string.Empty+serverXml.featureGameData.imageUrlExtraString+".jpg",serverXml.featureGameData.url));
+			StartCoroutine (LoadTexture(JMoreGamesManager.instance.featureGameIcon,imagePathUrl+
+				serverXml.featureGameData.appId+serverXml.featureGameData.imageUrlExtraString+".jpg",serverXml.featureGameData.url));
 
-			StartCoroutine(LoadTexture(JMoreGamesManager.instance.exit1GameIcon, imagePathUrl + string.Empty +
-				serverXml.exitGameData.appId + string.Empty + serverXml.exitGameData.imageUrlExtraString + ".jpg", serverXml.exitGameData.url));
+			StartCoroutine(LoadTexture(JMoreGamesManager.instance.exit1GameIcon, imagePathUrl +
+				serverXml.exitGameData.appId + serverXml.exitGameData.imageUrlExtraString + ".jpg", serverXml.exitGameData.url));
 
-			StartCoroutine (LoadTexture(JMoreGamesManager.instance.bigAdIcon,imagePathUrl+string.Empty+
-				serverXml.bigAdGameData.appId+string.Empty+serverXml.bigAdGameData.imageUrlExtraString+".jpg",serverXml.bigAdGameData.url));
+			StartCoroutine (LoadTexture(JMoreGamesManager.instance.bigAdIcon,imagePathUrl+
+				serverXml.bigAdGameData.appId+serverXml.bigAdGameData.imageUrlExtraString+".jpg",serverXml.bigAdGameData.url));
 
 			for(int i=0;i<serverXml.moreGamesData.Length;i++)
 			{
-				StartCoroutine (LoadTexture(JMoreGamesManager.instance.moreGamesIcon[i],imagePathUrl+string.Empty+
-					serverXml.moreGamesData[i].appId+string.Empty+serverXml.moreGamesData[i].imageUrlExtraString+".jpg",serverXml.moreGamesData[i].url));
+				StartCoroutine (LoadTexture(JMoreGamesManager.instance.moreGamesIcon[i],imagePathUrl+
+					serverXml.moreGamesData[i].appId+serverXml.moreGamesData[i].imageUrlExtraString+".jpg",serverXml.moreGamesData[i].url));
 
 				if(i<JMoreGamesManager.instance.exit2GameIcon.Length)
 				{
-					StartCoroutine (LoadTexture(JMoreGamesManager.instance.exit2GameIcon[i],imagePathUrl+string.Empty+
-						serverXml.moreGamesData[i].appId+string.Empty+serverXml.moreGamesData[i].imageUrlExtraString+".jpg",serverXml.moreGamesData[i].url));
+					StartCoroutine (LoadTexture(JMoreGamesManager.instance.exit2GameIcon[i],imagePathUrl+
+						serverXml.moreGamesData[i].appId+serverXml.moreGamesData[i].imageUrlExtraString+".jpg",serverXml.moreGamesData[i].url));
 				}
 			}
 			int pickRan=UnityEngine.Random.Range(0,serverXml.moreGamesData.Length);
-			StartCoroutine (LoadTexture(JMoreGamesManager.instance.smallAdIcon,imagePathUrl+string.Empty+
-				serverXml.moreGamesData[pickRan].appId+string.Empty+serverXml.moreGamesData[pickRan].imageUrlExtraString+".jpg",serverXml.moreGamesData[pickRan].url));
+			StartCoroutine (LoadTexture(JMoreGamesManager.instance.smallAdIcon,imagePathUrl+
+				serverXml.moreGamesData[pickRan].appId+serverXml.moreGamesData[pickRan].imageUrlExtraString+".jpg",serverXml.moreGamesData[pickRan].url));
 
 		}
 	}
