@@ -21,8 +21,7 @@ public class SpinnerHandler : MonoBehaviour {
 
     public void AddUpgradeSpeed()
     {
-        float speed = 15 + (GameData.GetCurrentSpinnerSpeed(GameData.GetSelectedSpinnerNo()) - 1) * 2;
-        extraSpeed = speed;
+        extraSpeed = 15 + (GameData.GetCurrentSpinnerSpeed(GameData.GetSelectedSpinnerNo()) - 1) * 2;
     }
 
     public void AddUpgradeGrease()
