@@ -1,7 +1,7 @@
 // Stand-in for the SPFacebook plug-in (Facebook SDK wrapper) with FB_Result, FB_AppRequestResult,
 // FB_UserInfo and FB_ProfileImageSize. No Facebook server here: Init raises its event once only,
 // Login logs in at once, FeedShare prints the post; there are no friends to load or invite. A profile
-// image is blank, and there once LoadProfileImage loaded that size.
+// image is blank, and is there only once LoadProfileImage has loaded that size.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
